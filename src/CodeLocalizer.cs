@@ -24,15 +24,15 @@ public class CodeLocalizer : MonoBehaviour
     const string TokenStringTag = "token{0}";
     TMP_Text textMeshProText;
     string localizedStringKey;
+    System.Action<List<string>> onTextUpdated;
 
     /// <summary>
-    /// A subscription on the event bus using a lambda expression. One of the drawbacks is that you
-    /// can no longer unsubscribe from that subscription.
+    /// A subscription on the event bus using a lambda expression, kept so OnDisable can remove it.
     /// </summary>
     void OnEnable()
     {
 
-        EventBus.Register<List<string>>(LocalizationEvents.OnLocalizedTextUpdated, (value) =>
+        EventBus.Register<List<string>>(LocalizationEvents.OnLocalizedTextUpdated, onTextUpdated = (value) =>
         {
             // Event payload is the entry key at index 0 followed by token values; a list with
             // fewer than tokens.Count + 1 items throws here.
@@ -52,6 +52,7 @@ public class CodeLocalizer : MonoBehaviour
     void OnDisable()
     {
         localizedString.StringChanged -= UpdateString;
+        EventBus.Unregister(LocalizationEvents.OnLocalizedTextUpdated, onTextUpdated);
     }
 
     void Awake()

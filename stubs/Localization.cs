@@ -90,7 +90,7 @@ namespace UnityEngine.Localization.Settings
     {
         readonly Dictionary<(string, string), StringTableEntry> entries = new();
 
-        // The host's part: Unity loads the tables from the project's assets.
+        // Unity loads the tables from the project's assets.
         public void AddEntry(string table, string key, string text)
         {
             entries[(table, key)] = new StringTableEntry { SharedEntry = new SharedTableEntry { Key = key }, Value = text };

@@ -23,7 +23,7 @@ namespace UnityEngine
             return (T)components.Find(component => component is T);
         }
 
-        // Starts inactive, as while a scene loads; the first activation sends Awake first.
+        // Starts inactive; Awake comes once, before the first OnEnable.
         public void SetActive(bool value)
         {
             if (value == active)
@@ -62,12 +62,7 @@ namespace UnityEngine
 
     public class SerializeField : Attribute;
 
-    public class RequireComponent : Attribute
-    {
-        public RequireComponent(Type type)
-        {
-        }
-    }
+    public class RequireComponent(Type type) : Attribute;
 }
 
 namespace UnityEngine.Events

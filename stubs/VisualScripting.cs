@@ -87,25 +87,20 @@ namespace Unity.VisualScripting
             handlers[name] = Delegate.Combine(handlers.GetValueOrDefault(name), onEvent);
         }
 
+        public static void Unregister(string name, Delegate handler)
+        {
+            handlers[name] = Delegate.Remove(handlers[name], handler);
+        }
+
         public static void Trigger<T>(string name, T args)
         {
             (handlers.GetValueOrDefault(name) as Action<T>)?.Invoke(args);
         }
     }
 
-    public class UnitTitle : Attribute
-    {
-        public UnitTitle(string title)
-        {
-        }
-    }
+    public class UnitTitle(string title) : Attribute;
 
-    public class UnitCategory : Attribute
-    {
-        public UnitCategory(string category)
-        {
-        }
-    }
+    public class UnitCategory(string category) : Attribute;
 
     public class DoNotSerialize : Attribute;
 

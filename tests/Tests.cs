@@ -6,7 +6,7 @@ using UnityEngine.Localization;
 using UnityEngine.Localization.Settings;
 using Xunit;
 
-// One class, as the stand-ins hold static state the way the engine does.
+// One class: the stand-ins hold static state, as the engine does.
 public class Tests
 {
     public Tests()
@@ -20,9 +20,9 @@ public class Tests
         var gameObject = new GameObject();
         var text = gameObject.AddComponent<TMP_Text>();
         var localizer = gameObject.AddComponent<CodeLocalizer>();
-        var fields = typeof(CodeLocalizer);
-        fields.GetField("numberOfTokens", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(localizer, 2);
-        fields.GetField("localizedString", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(localizer, new LocalizedString { TableReference = "UI", TableEntryReference = "score" });
+        var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+        typeof(CodeLocalizer).GetField("numberOfTokens", flags).SetValue(localizer, 2);
+        typeof(CodeLocalizer).GetField("localizedString", flags).SetValue(localizer, new LocalizedString { TableReference = "UI", TableEntryReference = "score" });
         gameObject.SetActive(true);
         Assert.Equal(" has ", text.text);
 
@@ -36,6 +36,7 @@ public class Tests
 
         gameObject.SetActive(false);
         Update("score", new List<string> { "Bob", "7" });
+        gameObject.SetActive(true);
         Assert.Equal("Ann has 5", text.text);
     }
 
